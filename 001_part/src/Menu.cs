@@ -4,6 +4,8 @@ using UnityEngine;
 [Serializable]
 public partial class Menu : MonoBehaviour
 {
+    public bool isQuitButton, isGameButton;
+
     public Menu()
     {
     }

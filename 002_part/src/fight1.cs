@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Fight trigger: the first collider that enters sets FightStatus and hides This1.
+/// Fight trigger: the first collider that enters sets FightStatus, opens habrcam's duel (FFlag 2) and
+/// hides This1.
 /// </summary>
 public class fight1 : MonoBehaviour {
 
@@ -12,6 +13,7 @@ public class fight1 : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		Global.FightStatus = 1;
+		Global.FFlag = 2;
 		This1.SetActive(false);
 	}
 
