@@ -17,6 +17,8 @@ namespace Elrilor.Controls
         public override ControlState MoveRightButton => ProcessButton(Buttons.LeftThumbstickRight);
         public override ControlState MoveDownButton => ProcessButton(Buttons.LeftThumbstickDown);
         public override ControlState MagicButton => ProcessButton(Buttons.RightShoulder);
+        public override ControlState UiNextButton => ProcessButton(Buttons.DPadDown, Buttons.DPadRight);
+        public override ControlState UiPrevButton => ProcessButton(Buttons.DPadUp, Buttons.DPadLeft);
         public override ControlState UiAcceptButton => ProcessButton(Buttons.A);
         protected override ControlState GetFieldCell(int x, int y)
         {

@@ -8,6 +8,7 @@ namespace Elrilor.Controls
         public override ControlState MoveUpButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.W, Microsoft.Xna.Framework.Input.Keys.Up);
         public override ControlState MoveRightButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.D, Microsoft.Xna.Framework.Input.Keys.Right);
         public override ControlState MoveDownButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.S, Microsoft.Xna.Framework.Input.Keys.Down);
+        public override ControlState MagicButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.M);
         public override ControlState UiNextButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.Down, Microsoft.Xna.Framework.Input.Keys.Right);
         public override ControlState UiPrevButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.Up, Microsoft.Xna.Framework.Input.Keys.Left);
         public override ControlState UiAcceptButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.Enter, Microsoft.Xna.Framework.Input.Keys.Space);

@@ -1,4 +1,3 @@
-using Elrilor.Scenes.Battle;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 

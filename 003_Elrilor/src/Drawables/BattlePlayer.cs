@@ -1,8 +1,6 @@
 using Elrilor.Controls;
 using Elrilor.Drawables;
 using Elrilor.Fonts;
-using Elrilor.Scenes.Battle;
-using Elrilor.Scenes.Field;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using System.Collections.Generic;
@@ -29,6 +27,12 @@ namespace Elrilor.Drawables
             }
         }
         public override Point Size { get; } = new Point(49, 58);
+
+        public BattlePlayer()
+        {
+            IdleAnimation = DefaultAnimation;
+            IdleAnimationEnabled = true;
+        }
 
         public void AnimateAttack()
         {

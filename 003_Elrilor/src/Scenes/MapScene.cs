@@ -2,6 +2,7 @@ namespace Elrilor.Scenes
 {
     using System.Collections.Generic;
     using System.Linq;
+    using Elrilor.Controls;
     using Elrilor.Drawables;
     using Elrilor.Extensions;
     using Elrilor.Fonts;

@@ -1,0 +1,11 @@
+namespace Elrilor
+{
+    public static class Program
+    {
+        public static void Main()
+        {
+            using var game = new ElrilorGame();
+            game.Run();
+        }
+    }
+}
