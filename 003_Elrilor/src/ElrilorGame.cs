@@ -18,6 +18,12 @@ namespace Elrilor
         private readonly GraphicsDeviceManager _manager;
         private SceneBase _scene;
 
+        /// <summary>
+        /// The navigation asked for during this update; it takes effect before the next one, and a
+        /// later request in the same update replaces an earlier one.
+        /// </summary>
+        private Action _navigation;
+
         public static ElrilorGame Current { get; private set; }
 
         public int ButtonTimeout => _scene.ButtonTimeout;
@@ -54,45 +60,59 @@ namespace Elrilor
         }
 
         /// <summary>
-        /// Makes a new scene T current. clean disposes the scenes kept before; insertHistory keeps the
-        /// current scene for NavigateBack, else it is disposed and the new scene returns where it would have.
+        /// Makes a new scene T current before the next update. clean disposes the scenes kept before;
+        /// insertHistory keeps the current scene for NavigateBack, else it is disposed and the new scene
+        /// returns where it would have.
         /// </summary>
         public void Navigate<T>(object package = null, bool clean = false, bool insertHistory = false) where T : SceneBase
         {
-            if (clean)
+            _navigation = () =>
             {
-                for (var kept = _scene?.Parent; kept != null; kept = kept.Parent)
+                if (clean)
                 {
-                    kept.Dispose();
+                    for (var kept = _scene?.Parent; kept != null; kept = kept.Parent)
+                    {
+                        kept.Dispose();
+                    }
+                    if (_scene != null)
+                    {
+                        _scene.Parent = null;
+                    }
                 }
-                if (_scene != null)
+                var parent = insertHistory ? _scene : _scene?.Parent;
+                if (!insertHistory)
                 {
-                    _scene.Parent = null;
+                    _scene?.Dispose();
                 }
-            }
-            var parent = insertHistory ? _scene : _scene?.Parent;
-            if (!insertHistory)
-            {
-                _scene?.Dispose();
-            }
-            _scene = (SceneBase)Activator.CreateInstance(typeof(T), _manager, GraphicsDevice, package);
-            _scene.Parent = parent;
-            Transition = 0;
+                _scene = (SceneBase)Activator.CreateInstance(typeof(T), _manager, GraphicsDevice, package);
+                _scene.Parent = parent;
+                Transition = 0;
+            };
         }
 
         /// <summary>
-        /// Disposes the current scene and returns to the one kept in history, as it was left.
+        /// Before the next update, disposes the current scene and returns to the one kept in history,
+        /// as it was left.
         /// </summary>
         public void NavigateBack()
         {
-            var parent = _scene.Parent;
-            _scene.Dispose();
-            _scene = parent;
-            Transition = 0;
+            _navigation = () =>
+            {
+                var parent = _scene.Parent;
+                _scene.Dispose();
+                _scene = parent;
+                Transition = 0;
+            };
         }
 
         protected override void Update(GameTime gameTime)
         {
+            if (_navigation != null)
+            {
+                var navigation = _navigation;
+                _navigation = null;
+                navigation();
+            }
             if (Transition < SceneBase.TargetWidth)
             {
                 Transition += TransitionStep;

@@ -21,6 +21,7 @@ public class BattleTests : GameTest
         var package = OpenMap(new MapPackage { Map = Map(10, 10), Player = new MapPlayer { X = 5, Y = 5 }, Enemies = new[] { enemy, other } });
         var map = Scene;
         Tap(Keys.Up);
+        Frames(1);
         Assert.IsType<BattleScene>(Scene);
         for (var round = 0; round < 20 && Scene is BattleScene; round++) Tap(Cells);
         Assert.Same(map, Scene);
@@ -31,9 +32,25 @@ public class BattleTests : GameTest
     }
 
     [Fact]
+    public void TwoEnemiesNearAtOnceAreFoughtInTurnAndTheMapIsKept()
+    {
+        var enemies = new[] { new MapEnemy { X = 4, Y = 4, Texture = 1, Difficulty = 1 }, new MapEnemy { X = 6, Y = 4, Texture = 1, Difficulty = 1 }, new MapEnemy { X = 9, Y = 9, Texture = 1, Difficulty = 1 } };
+        OpenMap(new MapPackage { Map = Map(10, 10), Player = new MapPlayer { X = 5, Y = 6 }, Enemies = enemies });
+        var map = Scene;
+        Tap(Keys.Up);
+        Frames(1);
+        Assert.IsType<BattleScene>(Scene);
+        for (var round = 0; round < 40 && !(enemies[0].DeleteMark && enemies[1].DeleteMark); round++) Tap(Cells);
+        Frames(3);
+        Assert.Same(map, Scene);
+        Assert.False(enemies[2].DeleteMark);
+    }
+
+    [Fact]
     public void StandingStillInAFullFieldLosesToTheMenu()
     {
         OpenMap(new MapPackage { Map = Map(10, 10), Player = new MapPlayer { X = 5, Y = 5 }, Enemies = new[] { new MapEnemy { X = 5, Y = 4, Texture = 3, Difficulty = 6 } } });
+        Frames(1);
         Assert.IsType<BattleScene>(Scene);
         for (var frame = 0; frame < 3000 && Scene is BattleScene; frame++) Frames(1);
         Assert.IsType<MenuScene>(Scene);

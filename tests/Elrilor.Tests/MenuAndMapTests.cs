@@ -64,6 +64,7 @@ public class MenuAndMapTests : GameTest
         Tap(Keys.F11);
         Assert.Equal((false, 800, 480), (manager.IsFullScreen, manager.PreferredBackBufferWidth, manager.PreferredBackBufferHeight));
         Tap(Keys.F5);
+        Frames(1);
         Assert.IsType<StartScene>(Scene);
         Tap(Keys.Escape);
         Assert.True(Fixture.Exited);

@@ -21,6 +21,7 @@ public class StoryTests : GameTest
         OpenMap(new MapPackage { Map = Map(10, 10), Player = player, Allies = new[] { ally }, Enemies = new[] { new MapEnemy { X = 9, Y = 0, Texture = 1, Difficulty = 1 } } });
         var map = Scene;
         Tap(Keys.W);
+        Frames(1);
         Assert.IsType<StoryScene>(Scene);
         Tap(Keys.Down, Keys.Enter);
         var choice = Scene;
@@ -40,6 +41,7 @@ public class StoryTests : GameTest
     {
         var state = Game.State;
         OpenMap(new MapPackage { Map = Map(10, 10), Player = new MapPlayer { X = 1, Y = 1 }, Enemies = new MapEnemy[0] });
+        Frames(1);
         Assert.IsType<StoryScene>(Scene);
         Tap(Keys.Down, Keys.Enter);
         Assert.IsType<StoryScene>(Scene);

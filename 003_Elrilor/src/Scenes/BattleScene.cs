@@ -22,9 +22,9 @@ namespace Elrilor.Scenes
 
         /// <summary>
         /// On each update an enemy shoots with a chance of ShootingChance in ShotOdds: at Difficulty 1
-        /// about one shot every two seconds.
+        /// about one shot every five seconds.
         /// </summary>
-        private const int ShotOdds = 400;
+        private const int ShotOdds = 1000;
         private const int BulletSpeed = 1;
 
         private readonly BattlePackage _package;
