@@ -22,19 +22,7 @@ static class Program
         return o;
     }
 
-    /// <summary>Sets every reference the scene leaves to the inspector: GameObjects start hidden, components on objects of their field's name.</summary>
-    static T Wire<T>(T behaviour) where T : MonoBehaviour
-    {
-        foreach (var field in behaviour.GetType().GetFields().Where(f => f.GetValue(behaviour) == null))
-        {
-            if (field.FieldType == typeof(AudioClip)) field.SetValue(behaviour, new AudioClip { name = field.Name });
-            else if (field.FieldType == typeof(GameObject)) { var o = new GameObject(field.Name); o.SetActive(false); field.SetValue(behaviour, o); }
-            else if (field.FieldType == typeof(Transform)) field.SetValue(behaviour, new GameObject(field.Name).transform);
-            else if (typeof(Component).IsAssignableFrom(field.FieldType))
-                field.SetValue(behaviour, typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(field.FieldType).Invoke(new GameObject(field.Name), null));
-        }
-        return behaviour;
-    }
+    static T Wire<T>(T behaviour) where T : MonoBehaviour => EngineLoop.Wire(behaviour);
 
     static object Get(object target, string field) => target.GetType().GetField(field).GetValue(target);
 

@@ -35,6 +35,23 @@ namespace UnityEngine
             Application.hasQuit = false;
         }
 
+        /// <summary>
+        /// Sets each public reference that is still empty, as a scene sets what its inspector holds:
+        /// a clip of the field's name, a hidden GameObject of that name, or a component on an object of that name.
+        /// </summary>
+        public static T Wire<T>(T behaviour) where T : MonoBehaviour
+        {
+            foreach (var field in behaviour.GetType().GetFields().Where(f => f.GetValue(behaviour) == null))
+            {
+                if (field.FieldType == typeof(AudioClip)) field.SetValue(behaviour, new AudioClip { name = field.Name });
+                else if (field.FieldType == typeof(GameObject)) { var o = new GameObject(field.Name); o.SetActive(false); field.SetValue(behaviour, o); }
+                else if (field.FieldType == typeof(Transform)) field.SetValue(behaviour, new GameObject(field.Name).transform);
+                else if (typeof(Component).IsAssignableFrom(field.FieldType))
+                    field.SetValue(behaviour, typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(field.FieldType).Invoke(new GameObject(field.Name), null));
+            }
+            return behaviour;
+        }
+
         public static void Run(float seconds, float frameTime = 1 / 60f)
         {
             for (var end = now + seconds; now < end - 1e-6;) Frame(frameTime);
