@@ -13,7 +13,7 @@ namespace UnityEngine
     /// </summary>
     public static class EngineLoop
     {
-        public const float FixedStep = 0.02f;
+        private const float FixedStep = 0.02f;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         private static readonly List<(MonoBehaviour owner, IEnumerator body, double wakeAt, int frame)> routines = new();
         private static double now, fixedNow;
