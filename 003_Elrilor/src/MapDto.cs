@@ -23,8 +23,6 @@ namespace Elrilor
     {
         public int X;
         public int Y;
-
-        public override string ToString() => $"{X},{Y}";
     }
 
     public class MapCellConverter : TypeConverter
