@@ -10,11 +10,7 @@ namespace UnityEngine
     /// <summary>Moves its own object's transform at once.</summary>
     public class Rigidbody : Component
     {
-        public Vector3 position
-        {
-            get => transform.position;
-            set => transform.position = value;
-        }
+        public Vector3 position => transform.position;
 
         public void MovePosition(Vector3 position) => transform.position = position;
     }
