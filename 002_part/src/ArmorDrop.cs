@@ -53,6 +53,7 @@ public AudioClip a1;
 				Global.HP += 20;
 				Global.MAXHP += 20;
 				Global.Progress = 2;
+				Global.Dialog = 2;
 				if (a1flag == 0)
                     {
                        GAudioSource.PlayOneShot(a1);
@@ -72,14 +73,11 @@ public AudioClip a1;
 		ImageE.SetActive(false);
 		}
 
-		// Reapplied every frame after pickup, so these Global values are forced back even if other
-		// scripts change them.
+		// After pickup the path stays open; Progress and Dialog were set once, at the pickup.
 		if (Aflag == 1)
 		{
 		Block.SetActive(false);
 		NoBlock.SetActive(true);
-		Global.Progress = 2;
-		Global.Dialog = 2;
 		}
 		
 		else 

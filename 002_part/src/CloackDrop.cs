@@ -71,13 +71,11 @@ public AudioClip a1;
 		ImageE.SetActive(false);
 		}
 
-		// Runs every frame, so once picked up, Progress stays pinned at 4 while this object is
-		// active.
+		// After pickup the path stays open; Progress was set once, at the pickup.
 		if (Cflag == 1)
 		{
 		Block.SetActive(false);
 		NoBlock.SetActive(true);
-		Global.Progress = 4;
 		}
 		
 		else 

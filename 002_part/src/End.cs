@@ -106,12 +106,15 @@ public AudioClip a1;
 
 
 	/// <summary>
-	/// Any collider entering the trigger starts the sequence, and the titles must already exist as
-	/// inactive objects.
+	/// The first collider entering the trigger starts the sequence, and the titles must already exist
+	/// as inactive objects.
 	/// </summary>
 	void OnTriggerEnter(Collider other)
 	{
-		Global.End = 1;
+		if (Global.End == 0)
+		{
+			Global.End = 1;
+		}
 		Global.Progress = 5;
 		Title1.SetActive(true); 
 		Title2.SetActive(true); 

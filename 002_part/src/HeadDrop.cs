@@ -48,6 +48,7 @@ public AudioClip a1;
 				Global.HP += 20;
 				Global.MAXHP += 20;
 				Global.Progress = 3;
+				Global.Dialog = 4;
 				if (a1flag == 0)
                     {
                        GAudioSource.PlayOneShot(a1);
@@ -67,15 +68,12 @@ public AudioClip a1;
 		ImageE.SetActive(false);
 		}
 
-		// Runs every frame after pickup, so Progress and Dialog are forced back to 3 and 4 each
-		// frame while this object is active.
+		// After pickup the path stays open; Progress and Dialog were set once, at the pickup.
 		if (Hflag == 1)
 		{
 		Global.Headflag = 1;
 		Block.SetActive(false);
 		NoBlock.SetActive(true);
-		Global.Progress = 3;
-		Global.Dialog = 4;
 		}
 		
 		else 

@@ -43,6 +43,8 @@ public class fightsys : MonoBehaviour {
 
     public GameObject Panel;
 
+    private bool framing;
+
     /// <summary>
     /// The panel shows at once, but the buttons stay disabled for half a second so a click left
     /// over from the last round cannot count.
@@ -81,6 +83,7 @@ public class fightsys : MonoBehaviour {
 
         yield return new WaitForSeconds(1f); // = Temps
    
+        framing = false;
         Global.Step = 2;
 
         G1.SetActive(false);
@@ -97,7 +100,7 @@ public class fightsys : MonoBehaviour {
 
 
     /// <summary>
-    /// After one second it sets FFlag to 3 and Step to 1.
+    /// After one second it sets FFlag to 3 and Step to 1, then loads the map scene.
     /// </summary>
     IEnumerator Time2 ()
     {
@@ -108,6 +111,7 @@ public class fightsys : MonoBehaviour {
         Global.FFlag = 3;
         Global.Step = 1;
 
+        Application.LoadLevel("global1");
     }
 
 
@@ -137,7 +141,10 @@ public class fightsys : MonoBehaviour {
         
         animator.SetBool("dmg", false);
 
-        HammerPlay.SetActive(true);
+        if (Global.Hflag == 1)
+        {
+            HammerPlay.SetActive(true);
+        }
 
     }
 
@@ -346,12 +353,16 @@ public class fightsys : MonoBehaviour {
 	
 	void FixedUpdate () {
 
-        // Runs every physics step, so while FightStatus is 1 and Step is at most 1 a new Time1 is
-        // started each tick. They all land about one second later and set Step to 2.
+        // Once FightStatus is 1 and Step is at most 1, a single Time1 is started; it lands one
+        // second later and sets Step to 2.
         if (Global.FightStatus == 1 && Global.Step <= 1)
         {
             gparticle.SetActive(false);
-            StartCoroutine(Time1());
+            if (!framing)
+            {
+                framing = true;
+                StartCoroutine(Time1());
+            }
         }
 
 
@@ -631,7 +642,8 @@ public class fightsys : MonoBehaviour {
 
         StartCoroutine(GAtack());
 
-        // HP of zero or below loads the map scene at once; any other value goes back to picking.
+        // HP of zero or below ends the fight and loads the map scene; any other value goes back to
+        // picking.
         if (Global.HP <= 0)
         {
             lose();
@@ -668,8 +680,8 @@ public class fightsys : MonoBehaviour {
     }
 
     /// <summary>
-    /// Step and FightStatus are cleared before the scene load, so the polling in FixedUpdate does
-    /// not restart a round. Time2 and the "sleep" animation start just before the load.
+    /// Step and FightStatus are cleared, so the polling in FixedUpdate does not restart a round while
+    /// the "sleep" animation plays. Time2 loads the map scene a second later.
     /// </summary>
     void lose()
     {
@@ -696,8 +708,6 @@ public class fightsys : MonoBehaviour {
         Gcloud.SetActive(false);
         Pcloud.SetActive(false);
         Global.FightStatus = 0;
-
-        Application.LoadLevel("global1");
 
     }
 

@@ -45,6 +45,7 @@ public class habrcam : MonoBehaviour {
 	public Button B1;
 	public Button B2;
 	public Button B3;
+	private bool framing;
 	/// <summary>
 	/// The panel shows at once, but the buttons unlock only 0.5 s later. This is started every
 	/// physics step while Step is 2.
@@ -68,6 +69,7 @@ public class habrcam : MonoBehaviour {
 	/// </summary>
 	IEnumerator Time1() {
 		yield return new WaitForSeconds(1);
+		framing = false;
 		Global.Step = 2;
 		G1.SetActive(false);
 		G2.SetActive(false);
@@ -80,7 +82,7 @@ public class habrcam : MonoBehaviour {
 	}
 	/// <summary>
 	/// One second after the duel ends, FFlag 3 leaves the duel branch and hands the hero back to
-	/// click-to-move.
+	/// click-to-move; a lost duel (FightStatus 2) then loads the map scene.
 	/// </summary>
 	IEnumerator Time2() {
 		float time =1;
@@ -88,13 +90,17 @@ public class habrcam : MonoBehaviour {
 		Global.FFlag = 3;
 		Global.FFlag = 3;
 		Global.Step = 1;
+		if (Global.FightStatus == 2)
+		{
+			Application.LoadLevel("global1");
+		}
 	}
 	IEnumerator AAtack() {
 		yield return new WaitForSeconds(0.7f);
 		StartCoroutine(Atack());
 	}
 	/// <summary>
-	/// The hammer is hidden while the hero takes the hit and shown again after 0.7 s.
+	/// The hammer is hidden while the hero takes the hit and shown again after 0.7 s if he has it.
 	/// </summary>
 	IEnumerator GAtack() {
 		HammerPlay.SetActive(false);
@@ -104,7 +110,10 @@ public class habrcam : MonoBehaviour {
 		animator.SetBool("Pfight",false);
 		Ganimator.SetBool("Gatack",false);
 		animator.SetBool("dmg",false);
-		HammerPlay.SetActive(true);
+		if (Global.Hflag == 1)
+		{
+			HammerPlay.SetActive(true);
+		}
 	}
 	IEnumerator GAAtack() {
 		yield return new WaitForSeconds(0.7f);
@@ -230,9 +239,12 @@ public class habrcam : MonoBehaviour {
 				transform.LookAt(camvec);
 				animator.SetBool("walk", false);
 				gparticle.SetActive(false);
-				// This starts every step while Step is 1 or less. The first Time1 to finish moves
-				// Step to 2 and ends this framing.
-				StartCoroutine(Time1());
+				// One Time1 is started for this framing; it moves Step to 2 and ends the framing.
+				if (!framing)
+				{
+					framing = true;
+					StartCoroutine(Time1());
+				}
 			}
 		}
 		// Health bars show only while choosing and resolving.
@@ -455,9 +467,8 @@ public class habrcam : MonoBehaviour {
 		F3.SetActive(false);
 		Gcloud.SetActive(false);
 		Pcloud.SetActive(false);
-		// FightStatus 2 records the loss before the global1 scene loads.
+		// FightStatus 2 records the loss; Time2 loads the global1 scene a second later.
 		Global.FightStatus = 2;
-		Application.LoadLevel("global1");
 		
 	}
 }

@@ -71,7 +71,7 @@ public class intro : MonoBehaviour {
 			 {
 				 Vector3 camvec = new Vector3(playertrans.position.x + 2.5f, playertrans.position.y-2, playertrans.position.z -1);
 				 Vector3 next = new Vector3(playertrans.position.x -1, playertrans.position.y+1.5f, playertrans.position.z + 3);
-				 Quaternion newzrot = Quaternion.LookRotation(camvec);
+				 Quaternion newzrot = Quaternion.LookRotation(camvec - introcam.transform.position);
 				//    //Делаем плавный поворт для того, чтобы не было мгновенного поворота на 180 градусов
 				 introcam.transform.rotation = Quaternion.Slerp(introcam.transform.rotation, newzrot, Time.deltaTime * speed);
 				 // The blend factor is speed times frame time: speed 2 at 60 fps covers a

@@ -100,13 +100,13 @@ public class older : MonoBehaviour {
             }
             if (Oflag == 2)
             {
-                // The clip plays only on the first frame of stage 2.
+                // The clip and the angry wait start only on the first frame of stage 2.
                 if(a1flag == 0)
                 {
                     GAudioSource.PlayOneShot(a1);
+                    StartCoroutine(olderangr());
                 }
                 a1flag = 1;
-                StartCoroutine(olderangr());
                 targetcord = Otarg2trans.position;
                 direction = targetcord - Older.transform.position;
 

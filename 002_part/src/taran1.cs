@@ -133,8 +133,9 @@ public class taran1 : MonoBehaviour
                 
                 
             }
-            // In C#, && binds tighter than ||, so the clause after || does not require flag == 1.
-            if (flag == 1 && G1flag == 0 && Mathf.Abs(Goplin1.transform.position.x - Gtarg1trans.transform.position.x) >= radiusNoClick || G1flag == 0 && Mathf.Abs(Goplin1.transform.position.z - Gtarg1trans.transform.position.z) >= radiusNoClick)
+            // Stage 0 walks to the pickup point only once the ram has stopped (flag 1), until it is
+            // within radiusNoClick on both x and z.
+            if (flag == 1 && G1flag == 0 && (Mathf.Abs(Goplin1.transform.position.x - Gtarg1trans.transform.position.x) >= radiusNoClick || Mathf.Abs(Goplin1.transform.position.z - Gtarg1trans.transform.position.z) >= radiusNoClick))
             {
                 G1direction = G1targetcord - Goplin1.transform.position;
                 G1direction = new Vector3(G1direction.x, 0f, G1direction.z);
@@ -149,7 +150,7 @@ public class taran1 : MonoBehaviour
                 targetVelocity = G1direction.normalized * speedMove;
                 G1rb.MovePosition(G1rb.position + targetVelocity * Time.deltaTime);
             }
-            else if (flag == 1 && G1flag == 0 && Mathf.Abs(Goplin1.transform.position.x - Gtarg1trans.transform.position.x) <= radiusNoClick || G1flag == 0 && Mathf.Abs(Goplin1.transform.position.z - Gtarg1trans.transform.position.z) <= radiusNoClick)
+            else if (flag == 1 && G1flag == 0 && Mathf.Abs(Goplin1.transform.position.x - Gtarg1trans.transform.position.x) <= radiusNoClick && Mathf.Abs(Goplin1.transform.position.z - Gtarg1trans.transform.position.z) <= radiusNoClick)
             {
                 Ganimator1.SetInteger("goblinwalk", 0);
                 Ganimator1.SetInteger("goblinboch", 1);
@@ -159,8 +160,8 @@ public class taran1 : MonoBehaviour
                 Gtarg1trans.position = agtarg1trans.position;
                 G1flag = 1;
             }
-            // The z test after || stands alone here and is evaluated at any stage.
-            if(G1flag == 1 && G1flag != 3 && Mathf.Abs(Goplin1.transform.position.x - Gtarg1trans.transform.position.x) >= radiusNoClick || Mathf.Abs(Goplin1.transform.position.z - Gtarg1trans.transform.position.z) >= radiusNoClick)
+            // Stages 1 and 2 walk to the current target; stage 0 and a goblin that has left do not.
+            if(G1flag >= 1 && G1flag != 3 && (Mathf.Abs(Goplin1.transform.position.x - Gtarg1trans.transform.position.x) >= radiusNoClick || Mathf.Abs(Goplin1.transform.position.z - Gtarg1trans.transform.position.z) >= radiusNoClick))
             {
                 G1direction = G1targetcord - Goplin1.transform.position;
                 G1direction = new Vector3(G1direction.x, 0f, G1direction.z);
@@ -191,7 +192,7 @@ public class taran1 : MonoBehaviour
             }
 
 
-            if (flag == 1 && G2flag == 0 && Mathf.Abs(Goplin2.transform.position.x - Gtarg2trans.transform.position.x) >= radiusNoClick || G2flag == 0 && Mathf.Abs(Goplin2.transform.position.z - Gtarg2trans.transform.position.z) >= radiusNoClick)
+            if (flag == 1 && G2flag == 0 && (Mathf.Abs(Goplin2.transform.position.x - Gtarg2trans.transform.position.x) >= radiusNoClick || Mathf.Abs(Goplin2.transform.position.z - Gtarg2trans.transform.position.z) >= radiusNoClick))
             {
                 G2direction = G2targetcord - Goplin2.transform.position;
                 G2direction = new Vector3(G2direction.x, 0f, G2direction.z);
@@ -204,7 +205,7 @@ public class taran1 : MonoBehaviour
                 targetVelocity = G2direction.normalized * speedMove;
                 G2rb.MovePosition(G2rb.position + targetVelocity * Time.deltaTime);
             }
-            else if (flag == 1 && G2flag == 0 && Mathf.Abs(Goplin2.transform.position.x - Gtarg2trans.transform.position.x) <= radiusNoClick || G2flag == 0 && Mathf.Abs(Goplin2.transform.position.z - Gtarg2trans.transform.position.z) <= radiusNoClick)
+            else if (flag == 1 && G2flag == 0 && Mathf.Abs(Goplin2.transform.position.x - Gtarg2trans.transform.position.x) <= radiusNoClick && Mathf.Abs(Goplin2.transform.position.z - Gtarg2trans.transform.position.z) <= radiusNoClick)
             {
                 Ganimator2.SetInteger("goblinwalk", 0);
                 Ganimator2.SetInteger("goblinboch", 1);
@@ -212,7 +213,7 @@ public class taran1 : MonoBehaviour
                 Gtarg2trans.position = agtarg1trans.position;
                 G2flag = 1;
             }
-            if (G2flag == 1 && G2flag != 3 && Mathf.Abs(Goplin2.transform.position.x - Gtarg2trans.transform.position.x) >= radiusNoClick || Mathf.Abs(Goplin2.transform.position.z - Gtarg2trans.transform.position.z) >= radiusNoClick)
+            if (G2flag >= 1 && G2flag != 3 && (Mathf.Abs(Goplin2.transform.position.x - Gtarg2trans.transform.position.x) >= radiusNoClick || Mathf.Abs(Goplin2.transform.position.z - Gtarg2trans.transform.position.z) >= radiusNoClick))
             {
                 G2direction = G2targetcord - Goplin2.transform.position;
                 G2direction = new Vector3(G2direction.x, 0f, G2direction.z);
@@ -237,7 +238,7 @@ public class taran1 : MonoBehaviour
             }
 
 
-            if (flag == 1 && G3flag == 0 && Mathf.Abs(Goplin3.transform.position.x - Gtarg3trans.transform.position.x) >= radiusNoClick || G3flag == 0 && Mathf.Abs(Goplin3.transform.position.z - Gtarg3trans.transform.position.z) >= radiusNoClick)
+            if (flag == 1 && G3flag == 0 && (Mathf.Abs(Goplin3.transform.position.x - Gtarg3trans.transform.position.x) >= radiusNoClick || Mathf.Abs(Goplin3.transform.position.z - Gtarg3trans.transform.position.z) >= radiusNoClick))
             {
                 G3direction = G3targetcord - Goplin3.transform.position;
                 G3direction = new Vector3(G3direction.x, 0f, G3direction.z);
@@ -250,7 +251,7 @@ public class taran1 : MonoBehaviour
                 targetVelocity = G3direction.normalized * speedMove;
                 G3rb.MovePosition(G3rb.position + targetVelocity * Time.deltaTime);
             }
-            else if (flag == 1 && G3flag == 0 && Mathf.Abs(Goplin3.transform.position.x - Gtarg3trans.transform.position.x) <= radiusNoClick || G3flag == 0 && Mathf.Abs(Goplin3.transform.position.z - Gtarg3trans.transform.position.z) <= radiusNoClick)
+            else if (flag == 1 && G3flag == 0 && Mathf.Abs(Goplin3.transform.position.x - Gtarg3trans.transform.position.x) <= radiusNoClick && Mathf.Abs(Goplin3.transform.position.z - Gtarg3trans.transform.position.z) <= radiusNoClick)
             {
                 Ganimator3.SetInteger("goblinwalk", 0);
                 Ganimator3.SetInteger("goblinboch", 1);
@@ -264,7 +265,7 @@ public class taran1 : MonoBehaviour
                 }
                 a2flag = 1;
             }
-            if (G3flag == 1 && G3flag != 3 && Mathf.Abs(Goplin3.transform.position.x - Gtarg3trans.transform.position.x) >= radiusNoClick || Mathf.Abs(Goplin3.transform.position.z - Gtarg3trans.transform.position.z) >= radiusNoClick)
+            if (G3flag >= 1 && G3flag != 3 && (Mathf.Abs(Goplin3.transform.position.x - Gtarg3trans.transform.position.x) >= radiusNoClick || Mathf.Abs(Goplin3.transform.position.z - Gtarg3trans.transform.position.z) >= radiusNoClick))
             {
                 G3direction = G3targetcord - Goplin3.transform.position;
                 G3direction = new Vector3(G3direction.x, 0f, G3direction.z);
@@ -294,7 +295,7 @@ public class taran1 : MonoBehaviour
             }
 
 
-            if (flag == 1 && G4flag == 0 && Mathf.Abs(Goplin4.transform.position.x - Gtarg4trans.transform.position.x) >= radiusNoClick || G4flag == 0 && Mathf.Abs(Goplin4.transform.position.z - Gtarg4trans.transform.position.z) >= radiusNoClick)
+            if (flag == 1 && G4flag == 0 && (Mathf.Abs(Goplin4.transform.position.x - Gtarg4trans.transform.position.x) >= radiusNoClick || Mathf.Abs(Goplin4.transform.position.z - Gtarg4trans.transform.position.z) >= radiusNoClick))
             {
                 G4direction = G4targetcord - Goplin4.transform.position;
                 G4direction = new Vector3(G4direction.x, 0f, G4direction.z);
@@ -307,7 +308,7 @@ public class taran1 : MonoBehaviour
                 targetVelocity = G4direction.normalized * speedMove;
                 G4rb.MovePosition(G4rb.position + targetVelocity * Time.deltaTime);
             }
-            else if (flag == 1 && G4flag == 0 && Mathf.Abs(Goplin4.transform.position.x - Gtarg4trans.transform.position.x) <= radiusNoClick || G4flag == 0 && Mathf.Abs(Goplin4.transform.position.z - Gtarg4trans.transform.position.z) <= radiusNoClick)
+            else if (flag == 1 && G4flag == 0 && Mathf.Abs(Goplin4.transform.position.x - Gtarg4trans.transform.position.x) <= radiusNoClick && Mathf.Abs(Goplin4.transform.position.z - Gtarg4trans.transform.position.z) <= radiusNoClick)
             {
                 Ganimator4.SetInteger("goblinwalk", 0);
                 Ganimator4.SetInteger("goblinboch", 1);
@@ -315,7 +316,7 @@ public class taran1 : MonoBehaviour
                 Gtarg4trans.position = agtarg1trans.position;
                 G4flag = 1;
             }
-            if (G4flag == 1 && G4flag != 3 && Mathf.Abs(Goplin4.transform.position.x - Gtarg4trans.transform.position.x) >= radiusNoClick || Mathf.Abs(Goplin4.transform.position.z - Gtarg4trans.transform.position.z) >= radiusNoClick)
+            if (G4flag >= 1 && G4flag != 3 && (Mathf.Abs(Goplin4.transform.position.x - Gtarg4trans.transform.position.x) >= radiusNoClick || Mathf.Abs(Goplin4.transform.position.z - Gtarg4trans.transform.position.z) >= radiusNoClick))
             {
                 G4direction = G4targetcord - Goplin4.transform.position;
                 G4direction = new Vector3(G4direction.x, 0f, G4direction.z);

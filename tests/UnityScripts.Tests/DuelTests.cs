@@ -104,6 +104,22 @@ public class DuelTests : SceneTest
         Assert.Equal(0f, duel.Eup.transform.localScale.x);
     }
 
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void APickMadeAsThePanelOpensIsNotUndoneByTheOpeningTimer(bool habrcam)
+    {
+        (Global.Progress, Global.STR, Global.HP) = (1, 1, 1000);
+        var camera = habrcam ? Add<habrcam>("Main Camera") : null;
+        camera?.gameObject.AddComponent<Camera>();
+        MonoBehaviour duel = habrcam ? Scene(camera) : Fight();
+        for (var frame = 0; frame < 200 && Global.Step != 2; frame++) EngineLoop.Frame();
+        duel.gameObject.SendMessage("btn1");
+        EngineLoop.Run(0.3f);
+        Assert.Equal(3, Global.Step);
+        Assert.True(((GameObject)duel.GetType().GetField("Pcloud").GetValue(duel)).activeSelf);
+    }
+
     [Fact]
     public void HabrcamDuelLostLoadsTheMap()
     {

@@ -86,5 +86,8 @@ public class PickupTests : SceneTest
         Assert.Single(((AudioSource)type.GetField("GAudioSource").GetValue(drop)).played);
         Assert.True(((GameObject)type.GetField("NoBlock").GetValue(drop)).activeSelf);
         Assert.False(((GameObject)type.GetField("Block").GetValue(drop)).activeSelf);
+        (Global.Progress, Global.Dialog) = (progress + 1, dialog + 1);
+        EngineLoop.Run(0.1f);
+        Assert.Equal((progress + 1, dialog + 1), (Global.Progress, Global.Dialog));
     }
 }
