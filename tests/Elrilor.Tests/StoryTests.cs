@@ -1,7 +1,10 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Elrilor;
 using Elrilor.Drawables;
 using Elrilor.Scenes;
+using Elrilor.Scenes.UI.Controls;
 using Microsoft.Xna.Framework.Input;
 using StoryEngine.Core;
 using StoryEngine.Core.HistoryPoints;
@@ -76,6 +79,19 @@ public class StoryTests : GameTest
         Assert.Equal("б", ((TextPoint)story.GetCurrentPoint()).Text);
         story.Step(variant);
         Assert.Equal((good, evil, "д"), (player.Good, player.Evil, ((TextPoint)story.GetCurrentPoint()).Text));
+    }
+
+    [Fact]
+    public void APageWithoutChoicesShowsAnyCharacterAboveItsNextButton()
+    {
+        var story = Story();
+        story.Current = "3";
+        ((TextPoint)story.Points["3"]).Text = "д — е\tё";
+        Game.Navigate<StoryScene>(new StoryPackage { Story = story });
+        Frames(1);
+        var controls = (List<ControlBase>)typeof(UiScene).GetField("_controls", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Scene);
+        var (text, next) = (controls.OfType<TextBlock>().Single(), controls.OfType<Button>().Single());
+        Assert.Equal(next.Location.Y, text.Location.Y + text.Size.Y);
     }
 
     [Fact]

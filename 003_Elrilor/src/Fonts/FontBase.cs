@@ -58,7 +58,8 @@ namespace Elrilor.Fonts
             for (int i = 0; i < txt.Length; i++)
             {
                 var c = txt[i];
-                if (c == ' ')
+                // A space, or a character the font lacks, takes the width MeasureChar gives it.
+                if (c == ' ' || !_positions.ContainsKey(c))
                 {
                     x += _width['_'];
                     continue;

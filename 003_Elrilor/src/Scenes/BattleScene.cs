@@ -51,6 +51,7 @@ namespace Elrilor.Scenes
 
         public override void Dispose()
         {
+            base.Dispose();
             _background?.Dispose();
             _playerTexture?.Dispose();
             _healthTexture?.Dispose();

@@ -72,6 +72,7 @@ namespace Elrilor.Scenes
         /// </summary>
         public override void Dispose()
         {
+            base.Dispose();
             _background?.Dispose();
             _playerTexture?.Dispose();
             foreach (var texture in _enemyTextures.Values)

@@ -88,6 +88,15 @@ namespace Elrilor.Scenes
         }
 
         /// <summary>
+        /// Освобождает цель отрисовки и SpriteBatch сцены; наследники вызывают его из своего Dispose.
+        /// </summary>
+        public override void Dispose()
+        {
+            _render.Dispose();
+            _arg.Batch.Dispose();
+        }
+
+        /// <summary>
         /// Вызывается для обновления состояния сцены.
         /// </summary>
         public override void Update(GameTime time)

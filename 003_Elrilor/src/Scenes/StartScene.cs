@@ -38,6 +38,7 @@ namespace Elrilor.Scenes
         /// </summary>
         public override void Dispose()
         {
+            base.Dispose();
         }
 
         /// <summary>

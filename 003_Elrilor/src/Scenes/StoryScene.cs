@@ -38,8 +38,7 @@ namespace Elrilor.Scenes
             };
             // y is the height already taken by buttons, counted up from the bottom edge.
             int y = 0;
-            // A point without choices gets a single "Next" button. Its y stays 0 because the
-            // variants loop below adds nothing.
+            // A point without choices gets a single "Next" button at the bottom edge.
             if(point.Variants.Any() == false)
             {
                 list.Add(new Button() {
@@ -67,6 +66,7 @@ namespace Elrilor.Scenes
                         }
                     }
                 });
+                y += ButtonHeight;
             }
             // Variants are added in reverse, stacked from the bottom edge upward, so the first
             // variant ends up on top.

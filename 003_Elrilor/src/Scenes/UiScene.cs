@@ -70,6 +70,7 @@ namespace Elrilor.Scenes
 
         public override void Dispose()
         {
+            base.Dispose();
         }
     }
 }
