@@ -34,7 +34,7 @@ namespace Elrilor.Scenes
                         Text = "ПРИКЛЮЧЕНИЕ КРОЛИКА\n\nСмело нажимайте \"Новая игра\", так эта игра буквально только что вышла и уж точно старой её не назвать!\nВеселых вам приключений!",
                         TextColor = Palette.Light,
                         Location = new Point(0, 0),
-                        Size = new Point(160, 144 - 20)
+                        Size = new Point(TargetWidth, TargetHeight - 20)
                     },
                     new Button()
                     {
@@ -212,7 +212,7 @@ namespace Elrilor.Scenes
                                 },
                             }, clean: true, insertHistory: true);
                         },
-                        Location = new Point(0, 144 - 20),
+                        Location = new Point(0, TargetHeight - 20),
                         Size = new Point(80, 20)
                     },
                     new Button()
@@ -225,7 +225,7 @@ namespace Elrilor.Scenes
                         InactiveForeground = Palette.Tan2,
                         Content = "Выход",
                         Command = () => ElrilorGame.Current.Exit(),
-                        Location = new Point(80, 144 - 20),
+                        Location = new Point(80, TargetHeight - 20),
                         Size = new Point(80, 20)
                     },
                 }

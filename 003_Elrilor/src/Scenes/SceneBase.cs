@@ -152,11 +152,11 @@ namespace Elrilor.Scenes
             device.SetRenderTarget(_render);
             batch.Begin();
             Draw(e);
-            // The transition overlay is a dark bar covering 160 minus Transition pixels from the
-            // left. It shrinks as Transition grows, and at 160 or above nothing is drawn.
+            // The transition overlay is a dark bar covering TargetWidth minus Transition pixels from
+            // the left. It shrinks as Transition grows, and at TargetWidth or above nothing is drawn.
             if (ElrilorGame.Current.Transition > 0)
             {
-                batch.Draw(ElrilorGame.Current.FlatTexture, new Rectangle(0, 0, 160 - ElrilorGame.Current.Transition, 144), Palette.Dark);
+                batch.Draw(ElrilorGame.Current.FlatTexture, new Rectangle(0, 0, TargetWidth - ElrilorGame.Current.Transition, TargetHeight), Palette.Dark);
             }
             batch.End();
 

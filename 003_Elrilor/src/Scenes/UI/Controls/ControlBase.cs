@@ -12,7 +12,7 @@ namespace Elrilor.Scenes.UI.Controls
         public abstract void Draw(SceneIterationArgument e);
 
         public Point Location { get; set; }
-        public Point Size { get; set; } = new Point(160, 144);
+        public Point Size { get; set; } = new Point(SceneBase.TargetWidth, SceneBase.TargetHeight);
         public FocusDirection FocusDirection { get; protected set; } = FocusDirection.Auto;
 
         protected bool IsAllSet(params object[] args)
