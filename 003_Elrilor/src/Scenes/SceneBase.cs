@@ -83,7 +83,7 @@ namespace Elrilor.Scenes
             SpriteBatch batch = new SpriteBatch(device);
             // The input scheme is picked once, when the scene is built. Connecting a gamepad later
             // takes effect only on the next scene.
-            ControlConfigBase controlConfig = GamePad.GetCapabilities(PlayerIndex.One).IsConnected ? (ControlConfigBase)new GamepadConfig() : (ControlConfigBase)new KeyboardConfigSingleplayer();
+            ControlConfigBase controlConfig = GamePad.GetCapabilities(PlayerIndex.One).IsConnected ? new GamepadConfig() : new KeyboardConfigSingleplayer();
             _arg = new SceneIterationArgument(manager, device, batch, controlConfig, screen);
         }
 
@@ -160,8 +160,8 @@ namespace Elrilor.Scenes
             }
             batch.End();
 
-            double scaleX = (double)manager.PreferredBackBufferWidth / (double)screen.X;
-            double scaleY = (double)manager.PreferredBackBufferHeight / (double)screen.Y;
+            double scaleX = (double)manager.PreferredBackBufferWidth / screen.X;
+            double scaleY = (double)manager.PreferredBackBufferHeight / screen.Y;
             // The image is scaled uniformly to fit and centred on the longer axis. For example
             // 800x480 gives scales 5 and 3.33, so 533x480 is drawn at x=133.
             var scale = Math.Min(scaleX, scaleY);
