@@ -4,9 +4,9 @@ namespace Elrilor.Controls
 {
     public abstract class KeyboardConfigBase : ControlConfigBase<Keys>
     {
-        public override ControlState ExitButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.Escape);
-        public override ControlState FullscreenButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.F11);
-        public override ControlState RestartButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.F5);
+        public override ControlState ExitButton => ProcessButton(Keys.Escape);
+        public override ControlState FullscreenButton => ProcessButton(Keys.F11);
+        public override ControlState RestartButton => ProcessButton(Keys.F5);
 
         protected override bool CheckButton(Keys button)
         {

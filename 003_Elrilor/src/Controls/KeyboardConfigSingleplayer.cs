@@ -1,43 +1,45 @@
+using Microsoft.Xna.Framework.Input;
+
 namespace Elrilor.Controls
 {
     public partial class KeyboardConfigSingleplayer : KeyboardConfigBase
     {
-        public override ControlState BattleLeftButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.OemComma, Microsoft.Xna.Framework.Input.Keys.Left);
-        public override ControlState BattleRightButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.OemQuestion, Microsoft.Xna.Framework.Input.Keys.Right);
-        public override ControlState MoveLeftButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.A, Microsoft.Xna.Framework.Input.Keys.Left);
-        public override ControlState MoveUpButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.W, Microsoft.Xna.Framework.Input.Keys.Up);
-        public override ControlState MoveRightButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.D, Microsoft.Xna.Framework.Input.Keys.Right);
-        public override ControlState MoveDownButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.S, Microsoft.Xna.Framework.Input.Keys.Down);
-        public override ControlState MagicButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.M);
-        public override ControlState UiNextButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.Down, Microsoft.Xna.Framework.Input.Keys.Right);
-        public override ControlState UiPrevButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.Up, Microsoft.Xna.Framework.Input.Keys.Left);
-        public override ControlState UiAcceptButton => ProcessButton(Microsoft.Xna.Framework.Input.Keys.Enter, Microsoft.Xna.Framework.Input.Keys.Space);
+        public override ControlState BattleLeftButton => ProcessButton(Keys.OemComma, Keys.Left);
+        public override ControlState BattleRightButton => ProcessButton(Keys.OemQuestion, Keys.Right);
+        public override ControlState MoveLeftButton => ProcessButton(Keys.A, Keys.Left);
+        public override ControlState MoveUpButton => ProcessButton(Keys.W, Keys.Up);
+        public override ControlState MoveRightButton => ProcessButton(Keys.D, Keys.Right);
+        public override ControlState MoveDownButton => ProcessButton(Keys.S, Keys.Down);
+        public override ControlState MagicButton => ProcessButton(Keys.M);
+        public override ControlState UiNextButton => ProcessButton(Keys.Down, Keys.Right);
+        public override ControlState UiPrevButton => ProcessButton(Keys.Up, Keys.Left);
+        public override ControlState UiAcceptButton => ProcessButton(Keys.Enter, Keys.Space);
 
         protected override ControlState GetFieldCell(int x, int y)
         {
             if (x == 0 && y == 0)
             {
-                return ProcessButton(Microsoft.Xna.Framework.Input.Keys.Q);
+                return ProcessButton(Keys.Q);
             }
             if (x == 1 && y == 0)
             {
-                return ProcessButton(Microsoft.Xna.Framework.Input.Keys.W);
+                return ProcessButton(Keys.W);
             }
             if (x == 2 && y == 0)
             {
-                return ProcessButton(Microsoft.Xna.Framework.Input.Keys.E);
+                return ProcessButton(Keys.E);
             }
             if (x == 0 && y == 1)
             {
-                return ProcessButton(Microsoft.Xna.Framework.Input.Keys.A);
+                return ProcessButton(Keys.A);
             }
             if (x == 1 && y == 1)
             {
-                return ProcessButton(Microsoft.Xna.Framework.Input.Keys.S);
+                return ProcessButton(Keys.S);
             }
             if (x == 2 && y == 1)
             {
-                return ProcessButton(Microsoft.Xna.Framework.Input.Keys.D);
+                return ProcessButton(Keys.D);
             }
             return ControlState.None;
         }
