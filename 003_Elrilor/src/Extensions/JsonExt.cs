@@ -3,7 +3,7 @@ using System;
 
 namespace Elrilor.Extensions
 {
-    static class JsonConverter
+    static class JsonExt
     {
         private static JsonSerializerSettings Settings = new JsonSerializerSettings()
         {
