@@ -16,7 +16,6 @@ namespace Elrilor.Extensions
 
             if (canSkip && start == Vector2.Zero)
             {
-                start = end;
                 return end.ToPoint();
             }
 
@@ -24,8 +23,6 @@ namespace Elrilor.Extensions
             {
                 end = (end + start) / 2;
             }
-
-            start = end;
 
             return end.ToPoint();
         }
