@@ -88,7 +88,6 @@ public class habrcam : MonoBehaviour {
 		float time =1;
 		yield return new WaitForSeconds(time);
 		Global.FFlag = 3;
-		Global.FFlag = 3;
 		Global.Step = 1;
 		if (Global.FightStatus == 2)
 		{

@@ -130,10 +130,6 @@ public class habrcamlight : MonoBehaviour {
 		 	{
 		 		ArmorPlay.SetActive(true);
 		 	}
-		 	if (Global.Aflag == 1)
-		 	{
-		 		ArmorPlay.SetActive(true);
-		 	}
 		 	if (Global.Headflag == 1)
 		 	{
 		 		HeadPlay.SetActive(true);
@@ -159,10 +155,6 @@ public class habrcamlight : MonoBehaviour {
 		 	{
 		 		ArmorPlay.SetActive(true);
 		 	}  
-		 	if (Global.Aflag == 1)
-		 	{
-		 		ArmorPlay.SetActive(true);
-		 	}
 		 	if (Global.Headflag == 1)
 		 	{
 		 		HeadPlay.SetActive(true);
